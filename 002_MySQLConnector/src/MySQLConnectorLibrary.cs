@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using MySql.Data.MySqlClient;
+using MySqlConnector;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Win32;
@@ -155,6 +155,38 @@ namespace MySQLConnector
             // The hex is lower-cased and then reversed as a whole. For example, "AB" gives "4142",
             // then "2414".
             return Strings.StrReverse(result.ToLower());
+        }
+
+        private string Decrypt(string value)
+        {
+            string result = "";
+
+            if (isNUllOrEmpty(value)) {
+                return "";
+            }
+
+            // Undoes Encrypt: the text is reversed back, then read two hex digits at a time, with
+            // "0a" standing for "~". For example, "7707" gives "7077", then "pw".
+            var hex = Strings.StrReverse(value);
+            var i = 1;
+
+            while ((i < hex.Length))
+            {
+                if ((Strings.Mid(hex, i, 2) == "0a"))
+                {
+                    result = (result + "~");
+
+                }
+                else
+                {
+                    result = result + Strings.Chr(Convert.ToInt32(Strings.Mid(hex, i, 2), 16));
+                }
+
+                i = i + 2;
+
+            }
+
+            return result;
         }
 
         private bool isNUllOrEmpty(string value)
