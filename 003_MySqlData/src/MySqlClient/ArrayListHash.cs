@@ -61,7 +61,8 @@ namespace MySql.Data.MySqlClient
     {
       get { return base [index];}
       set { 
-        // Replacing an item leaves the old parameter's name in the lookup table.
+        // The replaced parameter's name leaves the lookup table with it.
+        ht.Remove(((MySqlParameter)base[index]).ParameterName);
         MySqlParameter parm = value as MySqlParameter;
 				if (!ht.ContainsKey(parm.ParameterName)) 
           ht.Add(parm.ParameterName, parm);
