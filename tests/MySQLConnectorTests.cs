@@ -83,18 +83,19 @@ public class MySQLConnectorTests
     [Fact]
     public void FillsListViewColumnsAndRows()
     {
-        var lst = new ListView();
-        library.retrieveTableColumnUsingListview(lst, false);
-        Assert.Equal(new[] { "name", "city" }, new[] { lst.Columns[0].Text, lst.Columns[1].Text });
-        Assert.Empty(lst.Items);
+        var columnsOnly = new ListView();
+        library.retrieveTableColumnUsingListview(columnsOnly, false);
+        Assert.Equal(new[] { "name", "city" }, new[] { columnsOnly.Columns[0].Text, columnsOnly.Columns[1].Text });
+        Assert.Empty(columnsOnly.Items);
 
-        library.retrieveTableColumnUsingListview(lst, true);
-        Assert.Equal(4, lst.Columns.Count);
-        Assert.Equal(new[] { "Ann", "Oslo" }, new[] { lst.Items[0].Text, lst.Items[0].SubItems[1].Text });
-        Assert.Equal(new[] { "Bob", "" }, new[] { lst.Items[1].Text, lst.Items[1].SubItems[1].Text });
+        var withRows = new ListView();
+        library.retrieveTableColumnUsingListview(withRows, true);
+        Assert.Equal(2, withRows.Columns.Count);
+        Assert.Equal(new[] { "Ann", "Oslo" }, new[] { withRows.Items[0].Text, withRows.Items[0].SubItems[1].Text });
+        Assert.Equal(new[] { "Bob", "" }, new[] { withRows.Items[1].Text, withRows.Items[1].SubItems[1].Text });
 
-        library.retrieveTableDataUsingListview(lst);
-        Assert.Equal(2, lst.Items.Count);
+        library.retrieveTableDataUsingListview(columnsOnly);
+        Assert.Equal(2, columnsOnly.Items.Count);
     }
 
     [Fact]
