@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using MySQLConnector;
@@ -113,9 +114,9 @@ public class MySQLConnectorTests
         var box = new ListBox();
         library.retrieveTableDataUsingComboBox(cbo);
         library.retrieveTableDataUsingListBox(box);
-        Assert.Equal(new object[] { "Ann", "Bob" }, new object[] { cbo.Items[0], cbo.Items[1] });
+        Assert.Equal(new object[] { "Ann", "Bob" }, cbo.Items.Cast<object>());
         Assert.Equal(0, cbo.SelectedIndex);
-        Assert.Equal(new object[] { "Ann", "Bob" }, new object[] { box.Items[0], box.Items[1] });
+        Assert.Equal(new object[] { "Ann", "Bob" }, box.Items.Cast<object>());
     }
 
     [Fact]

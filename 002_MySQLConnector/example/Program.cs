@@ -43,7 +43,7 @@ public static class Program
         // 3. ListView columns and rows.
         library.MySqlQuery = "SELECT name, city FROM example_people ORDER BY id";
         var listView = new ListView();
-        library.retrieveTableColumnUsingListview(listView, true);
+        library.retrieveTableColumnUsingListview(listView, false);
         Console.WriteLine("ListView columns: " + string.Join(", ", listView.Columns.Cast<ColumnHeader>().Select(c => c.Text)));
         library.retrieveTableDataUsingListview(listView);
         foreach (ListViewItem item in listView.Items)
