@@ -65,6 +65,21 @@ public class MySQLConnectorTests
     }
 
     [Fact]
+    public void StatementsWithoutConnectionWarn()
+    {
+        var unconnected = new MySQLConnectorLibrary();
+        string value = "unset";
+        List<string> titles = CloseDialogs(() =>
+        {
+            unconnected.executeQuery("UPDATE people SET city = 'Rome'");
+            value = unconnected.getSpecificData("name", "people", "id", "1");
+        });
+        Assert.NotEmpty(titles);
+        Assert.All(titles, title => Assert.Equal("Warning!", title));
+        Assert.Null(value);
+    }
+
+    [Fact]
     public void WrongPasswordWarnsAndLeavesConnectionFailed()
     {
         library.DatabasePassword = "f6e6"; // "no"

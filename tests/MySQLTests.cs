@@ -35,14 +35,13 @@ public class MySQLTests
             "CREATE TABLE users (",
             "  id int NOT NULL IDENTITY(1, 1) ,",
             "  email nvarchar(100)  NOT NULL default '',",
-            "  joined datetime NOT NULL default CAST ('0000-00-00' as datetime),",
+            "  joined datetime NOT NULL default CAST ('1900-01-01' as datetime),",
             "  balance money NOT NULL default CAST ('0.00' as money),",
             ")",
-            "ALTER TABLE users ADD CONSTRAINT users PRIMARY KEY  CLUSTERED ( id )",
-            "ALTER TABLE users ADD CONSTRAINT users  UNIQUE  NONCLUSTERED  ( email )",
+            "ALTER TABLE users ADD CONSTRAINT PK_users PRIMARY KEY  CLUSTERED ( id )",
+            "ALTER TABLE users ADD CONSTRAINT UQ_users_contact  UNIQUE  NONCLUSTERED  ( email,joined )",
             "-- FullTextIndex: bio : users",
         };
-        string[] lines = output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-        Assert.Equal(expected, lines);
+        Assert.Equal(string.Join(Environment.NewLine, expected) + Environment.NewLine, output.ToString());
     }
 }

@@ -1,5 +1,5 @@
 /*
- * Reads exactly 1150 lines from standard input and writes each one to standard output in SQL
+ * Reads standard input to its end and writes each line to standard output in SQL
  * Server form, using the first branch of an if/else chain whose test matches. The names of tables
  * from CREATE TABLE lines are kept in order. Each PRIMARY KEY, UNIQUE KEY or FULLTEXT KEY line is
  * stored in its own collection, and a parallel collection records the table name most recently
@@ -26,14 +26,15 @@ namespace MySQL
             var CFullTextIndex = new Collection();
             var CPkClusterKey = new Collection();
             var CUniqueIndex = new Collection();
+            var CUniqueIndexColumns = new Collection();
             var CUniqueIndexClusterKey = new Collection();
             var CFullTextIndexClusterKey = new Collection();
             // Branch order matters because the tests look for substrings: a "tinyint(11)" line is
             // caught first and becomes "int". If the "int(11)" test ran first, that line would
             // become "tinyint".
-            for (int i = 1; i <= 1150; i++)
+            string text;
+            while ((text = Console.ReadLine()) != null)
             {
-                string text = Console.ReadLine();
                 // A leading '#' becomes a "--" SQL comment; only the first '#' is replaced,
                 // because the count argument is 1.
                 if (string.CompareOrdinal(Strings.Left(text, 1), "#") == 0)
@@ -45,7 +46,7 @@ namespace MySQL
                 else if (Strings.InStr(text, "varchar(", CompareMethod.Text) != 0)
                     Console.WriteLine(Strings.Replace(Strings.Replace(text, "varchar(", "nvarchar("), "binary", ""));
                 else if (Strings.InStr(text, " date ", CompareMethod.Text) != 0)
-                    Console.WriteLine(Strings.Replace(Strings.Replace(text, " date ", " datetime "), "'0000-00-00'", "CAST ('0000-00-00' as datetime)"));
+                    Console.WriteLine(Strings.Replace(Strings.Replace(text, " date ", " datetime "), "'0000-00-00'", "CAST ('1900-01-01' as datetime)"));
                 else if (Strings.InStr(text, "tinyint(11)", CompareMethod.Text) != 0)
                     Console.WriteLine(Strings.Replace(text, "tinyint(11)", "int"));
                 else if (Strings.InStr(text, "tinyint(3)", CompareMethod.Text) != 0)
@@ -99,8 +100,9 @@ namespace MySQL
                     // This assumes the "  UNIQUE KEY " layout, where the key name starts at
                     // character 14. It takes characters up to the next space, so "  UNIQUE KEY
                     // email (email)," finds a space at 19 and gives a length of 5, which yields
-                    // "email". Only the key name is kept, not its columns.
+                    // "email". Its columns, between the first "(" and the last ")", are kept apart.
                     CUniqueIndex.Add(Strings.Trim(Strings.Mid(text, 14, checked(Strings.InStr(14, text, " ", CompareMethod.Binary) - 14))));
+                    CUniqueIndexColumns.Add(Strings.Mid(text, Strings.InStr(text, "(") + 1, Strings.InStrRev(text, ")") - Strings.InStr(text, "(") - 1));
                     CUniqueIndexClusterKey.Add(RuntimeHelpers.GetObjectValue(CPrk[CPrk.Count]));
                 }
                 else if (Strings.InStr(text, "FULLTEXT KEY", CompareMethod.Text) != 0)
@@ -122,19 +124,19 @@ namespace MySQL
             for (index = 1; index <= loopTo1; index++)
             {
                 item = Conversions.ToString(CPk[index]);
-                // The table name serves both as the target and as the constraint name, as in
-                // "ALTER TABLE users ADD CONSTRAINT users PRIMARY KEY  CLUSTERED ( id )".
+                // The constraint is named after the table with a "PK_" prefix, as in
+                // "ALTER TABLE users ADD CONSTRAINT PK_users PRIMARY KEY  CLUSTERED ( id )".
                 // ConcatenateObject is used because Collection items are typed as object.
-                Console.WriteLine(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)"ALTER TABLE ", CPkClusterKey[index]), (object)" ADD CONSTRAINT "), CPkClusterKey[index]), (object)" PRIMARY KEY  CLUSTERED ( "), (object)item), (object)" )"));
+                Console.WriteLine(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)"ALTER TABLE ", CPkClusterKey[index]), (object)" ADD CONSTRAINT PK_"), CPkClusterKey[index]), (object)" PRIMARY KEY  CLUSTERED ( "), (object)item), (object)" )"));
             }
 
             int loopTo2 = CUniqueIndex.Count;
             for (index = 1; index <= loopTo2; index++)
             {
                 item = Conversions.ToString(CUniqueIndex[index]);
-                // The stored unique-key name is placed inside the parentheses where SQL Server
-                // expects the column list.
-                Console.WriteLine(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)"ALTER TABLE ", CUniqueIndexClusterKey[index]), (object)" ADD CONSTRAINT "), CUniqueIndexClusterKey[index]), (object)"  UNIQUE  NONCLUSTERED  ( "), (object)item), (object)" )"));
+                // The constraint is named "UQ_" + table + "_" + key name, and the key's columns go
+                // inside the parentheses.
+                Console.WriteLine(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)"ALTER TABLE ", CUniqueIndexClusterKey[index]), (object)" ADD CONSTRAINT UQ_"), CUniqueIndexClusterKey[index]), (object)("_" + item + "  UNIQUE  NONCLUSTERED  ( ")), CUniqueIndexColumns[index]), (object)" )"));
             }
 
             int loopTo3 = CFullTextIndex.Count;

@@ -96,7 +96,7 @@ namespace MySQLConnector
             // The string is rebuilt on every connect, so property changes take effect on the next
             // connectToDatabase. With pooling=false, each Close ends the server session rather
             // than returning it to a pool.
-            return string.Format("Server={0}; User id={1}; Password={2}; Database={3}; pooling=false", DNSHostname, DatabaseUsername, DatabasePassword, DatabaseName);
+            return new MySqlConnectionStringBuilder { Server = DNSHostname, UserID = DatabaseUsername, Password = DatabasePassword, Database = DatabaseName, Pooling = false }.ConnectionString;
 
         }
 
@@ -268,7 +268,7 @@ namespace MySQLConnector
 
             try
             {
-                conn.Close();
+                conn?.Close();
                 logPrint("Database " + DatabaseName + " has been terminated or closed");
 
             }
@@ -294,7 +294,7 @@ namespace MySQLConnector
             {
 
                 // The connection is closed and then reopened so every statement starts from a
-                // freshly opened connection.
+                // freshly opened connection, and it is closed again once the statement has run.
                 openDatabase();
 
                 cmd = new MySqlCommand();
@@ -308,9 +308,10 @@ namespace MySQLConnector
                 }
 
                 logPrint("Successfully performed query: " + query);
+                closeDatabase();
 
             }
-            catch (MySqlException ex)
+            catch (Exception ex)
             {
 
                 mysqlError(ex.Message);
@@ -342,7 +343,7 @@ namespace MySQLConnector
                 cmd.Parameters.AddWithValue("@value", value ?? "");
                 MySqlDataReader reader = cmd.ExecuteReader();
                 // Rows are read to the end, so with several matches the last row's value wins.
-                // With no match the result is "", and on a MySqlException it is null.
+                // With no match the result is "", and on an error it is null.
                 while (reader.Read())
                 {
                     results = reader[field].ToString();
@@ -352,7 +353,7 @@ namespace MySQLConnector
 
 
             }
-            catch (MySqlException ex)
+            catch (Exception ex)
             {
 
                 mysqlError(ex.Message);
@@ -426,8 +427,9 @@ namespace MySQLConnector
 
                 {
                     var withBlock = SDR;
-                    // Headers come from the result's column names. No rows are read here, and each
-                    // column is 80 pixels wide and left-aligned.
+                    // Headers come from the result's column names and replace any earlier ones. No
+                    // rows are read here, and each column is 80 pixels wide and left-aligned.
+                    lst.Columns.Clear();
                     for (short x = 0; (x <= (withBlock.FieldCount - 1)); x++)
                     {
                         {
@@ -651,6 +653,7 @@ namespace MySQLConnector
 
                 }
 
+                closeDatabase();
                 result = res;
             }
             catch (Exception ex)

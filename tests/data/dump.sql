@@ -8,7 +8,7 @@ CREATE TABLE users (
   joined date NOT NULL default '0000-00-00',
   balance double(10,2) NOT NULL default '0.00',
   PRIMARY KEY  (id),
-  UNIQUE KEY email (email),
+  UNIQUE KEY contact (email,joined),
   KEY joined (joined),
   FULLTEXT KEY bio (email)
 ) TYPE=MyISAM;

@@ -40,8 +40,8 @@ namespace MySql.Data.MySqlClient
     public override void Remove(object obj)
     {
       MySqlParameter parm = obj as MySqlParameter;
-      // Removing by name also drops the lookup for an earlier parameter sharing that name.
-      if (ht.ContainsKey(parm.ParameterName)) 
+      // The name leaves the lookup only with the parameter it holds, not with a later duplicate.
+      if (ht[parm.ParameterName] == parm) 
 				ht.Remove(parm.ParameterName);
       base.Remove (obj);
     }
@@ -61,8 +61,9 @@ namespace MySql.Data.MySqlClient
     {
       get { return base [index];}
       set { 
-        // The replaced parameter's name leaves the lookup table with it.
-        ht.Remove(((MySqlParameter)base[index]).ParameterName);
+        // The replaced parameter's name leaves the lookup table with it, if it held that name.
+        if (ht[((MySqlParameter)base[index]).ParameterName] == base[index])
+          ht.Remove(((MySqlParameter)base[index]).ParameterName);
         MySqlParameter parm = value as MySqlParameter;
 				if (!ht.ContainsKey(parm.ParameterName)) 
           ht.Add(parm.ParameterName, parm);
