@@ -30,7 +30,6 @@ public static class Program
         library.executeQuery("DROP TABLE IF EXISTS example_people");
         library.executeQuery("CREATE TABLE example_people (id int, name varchar(20), city varchar(20))");
         library.executeQuery("INSERT INTO example_people VALUES (1, 'Ann', 'Oslo'), (2, 'Bob', 'Rome')");
-        library.closeDatabase();
         library.openDatabase();
         Console.WriteLine("after openDatabase: " + library.getConnection().State);
         library.closeDatabase();

@@ -62,8 +62,9 @@ namespace MySql.Data.MySqlClient
       get { return base [index];}
       set { 
         // The replaced parameter's name leaves the lookup table with it, if it held that name.
-        if (ht[((MySqlParameter)base[index]).ParameterName] == base[index])
-          ht.Remove(((MySqlParameter)base[index]).ParameterName);
+        MySqlParameter old = (MySqlParameter)base[index];
+        if (ht[old.ParameterName] == old)
+          ht.Remove(old.ParameterName);
         MySqlParameter parm = value as MySqlParameter;
 				if (!ht.ContainsKey(parm.ParameterName)) 
           ht.Add(parm.ParameterName, parm);
