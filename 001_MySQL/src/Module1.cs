@@ -9,7 +9,6 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
-using System.Runtime.CompilerServices;
 
 namespace MySQL
 {
@@ -20,15 +19,15 @@ namespace MySQL
         public static void Main()
         {
             // Holds table names in the order they were read; the key branches read its last item
-            // through CPrk[CPrk.Count] to find the current table.
-            var CPrk = new Collection();
+            // through CTables[CTables.Count] to find the current table.
+            var CTables = new Collection();
             var CPk = new Collection();
             var CFullTextIndex = new Collection();
-            var CPkClusterKey = new Collection();
+            var CPkTable = new Collection();
             var CUniqueIndex = new Collection();
             var CUniqueIndexColumns = new Collection();
-            var CUniqueIndexClusterKey = new Collection();
-            var CFullTextIndexClusterKey = new Collection();
+            var CUniqueIndexTable = new Collection();
+            var CFullTextIndexTable = new Collection();
             // Branch order matters because the tests look for substrings: a "tinyint(11)" line is
             // caught first and becomes "int". If the "int(11)" test ran first, that line would
             // become "tinyint".
@@ -37,11 +36,11 @@ namespace MySQL
             {
                 // A leading '#' becomes a "--" SQL comment; only the first '#' is replaced,
                 // because the count argument is 1.
-                if (string.CompareOrdinal(Strings.Left(text, 1), "#") == 0)
+                if (Strings.Left(text, 1) == "#")
                     Console.WriteLine(Strings.Replace(text, "#", "--", 1));
-                else if (string.CompareOrdinal(Strings.Left(text, 5), "  KEY") == 0)
+                else if (Strings.Left(text, 5) == "  KEY")
                     continue;
-                else if (string.CompareOrdinal(Strings.Left(text, 14), ") TYPE=MyISAM;") == 0)
+                else if (Strings.Left(text, 14) == ") TYPE=MyISAM;")
                     Console.WriteLine(")");
                 else if (Strings.InStr(text, "varchar(", CompareMethod.Text) != 0)
                     Console.WriteLine(Strings.Replace(Strings.Replace(text, "varchar(", "nvarchar("), "binary", ""));
@@ -83,7 +82,7 @@ namespace MySQL
                     // removing the keyword and "(" and trimming, so "CREATE TABLE users (" gives
                     // "users".
                     Console.WriteLine(text);
-                    CPrk.Add(Strings.Trim(Strings.Replace(Strings.Replace(text, "CREATE TABLE", ""), "(", "")));
+                    CTables.Add(Strings.Trim(Strings.Replace(Strings.Replace(text, "CREATE TABLE", ""), "(", "")));
                 }
                 else if (Strings.InStr(text, "PRIMARY KEY", CompareMethod.Text) != 0)
                 {
@@ -92,8 +91,8 @@ namespace MySQL
                     // gives "id".
                     CPk.Add(Strings.Trim(Strings.Replace(Strings.Replace(Strings.Replace(Strings.Replace(text, "PRIMARY KEY", ""), ")", ""), "(", ""), ",", "")));
                     // A CREATE TABLE line must already have been read, since this reads the last
-                    // table name through index CPrk.Count.
-                    CPkClusterKey.Add(RuntimeHelpers.GetObjectValue(CPrk[CPrk.Count]));
+                    // table name through index CTables.Count.
+                    CPkTable.Add(CTables[CTables.Count]);
                 }
                 else if (Strings.InStr(text, "UNIQUE KEY", CompareMethod.Text) != 0)
                 {
@@ -101,16 +100,16 @@ namespace MySQL
                     // character 14. It takes characters up to the next space, so "  UNIQUE KEY
                     // email (email)," finds a space at 19 and gives a length of 5, which yields
                     // "email". Its columns, between the first "(" and the last ")", are kept apart.
-                    CUniqueIndex.Add(Strings.Trim(Strings.Mid(text, 14, checked(Strings.InStr(14, text, " ", CompareMethod.Binary) - 14))));
+                    CUniqueIndex.Add(Strings.Trim(Strings.Mid(text, 14, Strings.InStr(14, text, " ", CompareMethod.Binary) - 14)));
                     CUniqueIndexColumns.Add(Strings.Mid(text, Strings.InStr(text, "(") + 1, Strings.InStrRev(text, ")") - Strings.InStr(text, "(") - 1));
-                    CUniqueIndexClusterKey.Add(RuntimeHelpers.GetObjectValue(CPrk[CPrk.Count]));
+                    CUniqueIndexTable.Add(CTables[CTables.Count]);
                 }
                 else if (Strings.InStr(text, "FULLTEXT KEY", CompareMethod.Text) != 0)
                 {
                     // Same approach as the unique branch, but "  FULLTEXT KEY " is 15 characters
                     // long, so the name starts at 16.
-                    CFullTextIndex.Add(Strings.Trim(Strings.Mid(text, 16, checked(Strings.InStr(16, text, " ", CompareMethod.Binary) - 16))));
-                    CFullTextIndexClusterKey.Add(RuntimeHelpers.GetObjectValue(CPrk[CPrk.Count]));
+                    CFullTextIndex.Add(Strings.Trim(Strings.Mid(text, 16, Strings.InStr(16, text, " ", CompareMethod.Binary) - 16)));
+                    CFullTextIndexTable.Add(CTables[CTables.Count]);
                 }
                 else
                     Console.WriteLine(text);
@@ -120,32 +119,29 @@ namespace MySQL
             // loop reads a key collection and its table collection at the same index.
             int index;
             string item;
-            int loopTo1 = CPk.Count;
-            for (index = 1; index <= loopTo1; index++)
+            for (index = 1; index <= CPk.Count; index++)
             {
                 item = Conversions.ToString(CPk[index]);
                 // The constraint is named after the table with a "PK_" prefix, as in
                 // "ALTER TABLE users ADD CONSTRAINT PK_users PRIMARY KEY  CLUSTERED ( id )".
                 // ConcatenateObject is used because Collection items are typed as object.
-                Console.WriteLine(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)"ALTER TABLE ", CPkClusterKey[index]), (object)" ADD CONSTRAINT PK_"), CPkClusterKey[index]), (object)" PRIMARY KEY  CLUSTERED ( "), (object)item), (object)" )"));
+                Console.WriteLine(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject("ALTER TABLE ", CPkTable[index]), " ADD CONSTRAINT PK_"), CPkTable[index]), " PRIMARY KEY  CLUSTERED ( "), item), " )"));
             }
 
-            int loopTo2 = CUniqueIndex.Count;
-            for (index = 1; index <= loopTo2; index++)
+            for (index = 1; index <= CUniqueIndex.Count; index++)
             {
                 item = Conversions.ToString(CUniqueIndex[index]);
                 // The constraint is named "UQ_" + table + "_" + key name, and the key's columns go
                 // inside the parentheses.
-                Console.WriteLine(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)"ALTER TABLE ", CUniqueIndexClusterKey[index]), (object)" ADD CONSTRAINT UQ_"), CUniqueIndexClusterKey[index]), (object)("_" + item + "  UNIQUE  NONCLUSTERED  ( ")), CUniqueIndexColumns[index]), (object)" )"));
+                Console.WriteLine(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject("ALTER TABLE ", CUniqueIndexTable[index]), " ADD CONSTRAINT UQ_"), CUniqueIndexTable[index]), "_" + item + "  UNIQUE  NONCLUSTERED  ( "), CUniqueIndexColumns[index]), " )"));
             }
 
-            int loopTo3 = CFullTextIndex.Count;
-            for (index = 1; index <= loopTo3; index++)
+            for (index = 1; index <= CFullTextIndex.Count; index++)
             {
                 item = Conversions.ToString(CFullTextIndex[index]);
                 // Full-text keys produce no DDL here, only a comment line of the form "--
                 // FullTextIndex: name : table".
-                Console.WriteLine(Operators.ConcatenateObject((object)("-- FullTextIndex: " + item + " : "), CFullTextIndexClusterKey[index]));
+                Console.WriteLine(Operators.ConcatenateObject("-- FullTextIndex: " + item + " : ", CFullTextIndexTable[index]));
             }
         }
     }
