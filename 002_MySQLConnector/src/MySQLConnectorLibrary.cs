@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using MySqlConnector;
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Win32;
 using System.Windows.Forms;
 
@@ -124,14 +123,14 @@ namespace MySQLConnector
             }
         }
 
-        private object Encrypt(string value)
+        private string Encrypt(string value)
         {
             string result = default(string);
 
             // The loop index is 1-based to match Strings.Mid, so i runs from 1 to value.Length.
             var length = value.Length + 1;
             var i = 1;
-            if (isNUllOrEmpty(value)) {
+            if (isNullOrEmpty(value)) {
                 return "";
             }
 
@@ -161,7 +160,7 @@ namespace MySQLConnector
         {
             string result = "";
 
-            if (isNUllOrEmpty(value)) {
+            if (isNullOrEmpty(value)) {
                 return "";
             }
 
@@ -189,7 +188,7 @@ namespace MySQLConnector
             return result;
         }
 
-        private bool isNUllOrEmpty(string value)
+        private bool isNullOrEmpty(string value)
         {
             if (string.IsNullOrEmpty(value))
             {
@@ -299,13 +298,10 @@ namespace MySQLConnector
 
                 cmd = new MySqlCommand();
 
-                {
-                    var withBlock = cmd;
-                    withBlock.Connection = conn;
-                    withBlock.CommandType = CommandType.Text;
-                    withBlock.CommandText = query;
-                    withBlock.ExecuteNonQuery();
-                }
+                cmd.Connection = conn;
+                cmd.CommandType = CommandType.Text;
+                cmd.CommandText = query;
+                cmd.ExecuteNonQuery();
 
                 logPrint("Successfully performed query: " + query);
                 closeDatabase();
@@ -393,17 +389,13 @@ namespace MySQLConnector
         {
 
 
-            {
-                var withBlock = lst;
-                // Only the items are cleared and the columns are kept. This is why the data method
-                // can rely on headers added by an earlier column call.
-                withBlock.Items.Clear();
-                withBlock.GridLines = true;
-                withBlock.MultiSelect = true;
-                withBlock.View = View.Details;
-                withBlock.Scrollable = true;
-
-            }
+            // Only the items are cleared and the columns are kept. This is why the data method
+            // can rely on headers added by an earlier column call.
+            lst.Items.Clear();
+            lst.GridLines = true;
+            lst.MultiSelect = true;
+            lst.View = View.Details;
+            lst.Scrollable = true;
         }
 
         public void retrieveTableColumnUsingListview(ListView lst, bool includeDataItems)
@@ -425,19 +417,12 @@ namespace MySQLConnector
 
 
 
+                // Headers come from the result's column names and replace any earlier ones. No
+                // rows are read here, and each column is 80 pixels wide and left-aligned.
+                lst.Columns.Clear();
+                for (short x = 0; (x <= (SDR.FieldCount - 1)); x++)
                 {
-                    var withBlock = SDR;
-                    // Headers come from the result's column names and replace any earlier ones. No
-                    // rows are read here, and each column is 80 pixels wide and left-aligned.
-                    lst.Columns.Clear();
-                    for (short x = 0; (x <= (withBlock.FieldCount - 1)); x++)
-                    {
-                        {
-                            var withBlock1 = new ColumnHeader();
-                            withBlock1.Text = withBlock.GetName(x);
-                            lst.Columns.Add(withBlock1.Text, 80, HorizontalAlignment.Left);
-                        }
-                    }
+                    lst.Columns.Add(SDR.GetName(x), 80, HorizontalAlignment.Left);
                 }
                 // The connection is closed first because the data method closes, reopens and runs
                 // MySqlQuery again.
@@ -485,9 +470,7 @@ namespace MySQLConnector
 
                         // The first column becomes the item text and every later column becomes a
                         // subitem, with SQL NULL shown as "".
-                        var value = Conversions.ToString(SDR.IsDBNull(0) ? "" : SDR.GetString(0));
-
-                        i.Text = value;
+                        i.Text = SDR.IsDBNull(0) ? "" : SDR.GetString(0);
 
                         for (short x = 1; (x <= (SDR.FieldCount - 1)); x++)
                         {
@@ -538,13 +521,8 @@ namespace MySQLConnector
         {
 
 
-            {
-                var withBlock = cbo;
-
-                withBlock.Items.Clear();
-                withBlock.DropDownStyle = ComboBoxStyle.DropDownList;
-
-            }
+            cbo.Items.Clear();
+            cbo.DropDownStyle = ComboBoxStyle.DropDownList;
 
         }
 
